@@ -93,6 +93,7 @@ namespace MrOfficeWriter
             tmpdocSavePath = System.IO.Path.GetTempPath();
             // GetTempPath ends with a separator, so the file name is appended directly.
             tmpdocSavePath += "__temp.xlsx";
+            Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
         }
 
 
@@ -490,7 +491,7 @@ namespace MrOfficeWriter
                         );
                         //MergeCelのカウント入れる
                         if (currentTableMergeCells.Count == null)
-                            currentTableMergeCells.Count = new DocumentFormat.OpenXml.UInt32Value(1);
+                            currentTableMergeCells.Count = new DocumentFormat.OpenXml.UInt32Value(1U);
                         else
                             currentTableMergeCells.Count = (uint)currentTableMergeCells.Count + 1;
 

@@ -141,12 +141,13 @@ namespace MrOfficeWriter
             mainDocumentPart = null;
             wordDocument = null;
             documentBody = null;
+            pageBreakCount = 0;
 
             return true;
         }
         /// <summary>
-        /// Form feeds received since the last paragraph. WriteDocClose does not clear this, so
-        /// unused breaks carry into the next document written by this instance.
+        /// Form feeds received since the last paragraph. WriteDocClose clears this, so unused
+        /// breaks do not carry into the next document written by this instance.
         /// </summary>
         int pageBreakCount = 0;
         /// <summary>
@@ -458,7 +459,7 @@ namespace MrOfficeWriter
                         // directly below does, so this is the top cell of a vertical merge. The
                         // rowCount + 1 <= writingTableRow test keeps the index below inside the
                         // array on the last row.
-                        VerticalMerge verticalMerge = new VerticalMerge() { Val = MergedCellValues.Continue };
+                        VerticalMerge verticalMerge = new VerticalMerge() { Val = MergedCellValues.Restart };
                         tablecellProperty.Append(verticalMerge);
                         isColumsMerge = false;
                     }
