@@ -409,7 +409,9 @@ namespace MrOfficeWriter
             //文字がはいった場合は一番大きいvalueを持っていないと
             //横列が5桁で6ＷＯＲＤなどの、５より長いワードを入るとして、
             //5よりちいさいから規制されてしまい結果が出力されないなどのことになるから注意すること
-            mostLargCellWidths.Add(9);
+            // One entry per column, so only a column not yet in the list adds one.
+            if (mostLargCellWidths.Count <= currentColumnNo - 'A')
+                mostLargCellWidths.Add(9);
 
             //この書く落ちて。Writeしたセルの数を一度挿入すると大きくなっていく
             writingCellCount++;

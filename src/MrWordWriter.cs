@@ -121,9 +121,13 @@ namespace MrOfficeWriter
             // The body collects content while detached and is attached only here. The document
             // must be set on the part before Dispose saves and closes the package. A table not yet
             // ended with WriteEndDocTable is not in the body and is left out. A second call finds
-            // everything null and does nothing.
+            // everything null and does nothing. The section properties, appended first at open,
+            // are moved to the end of the body, where the schema places them.
             if ((wordDocument != null) && (documentBody != null))
             {
+                SectionProperties sectionProperties = documentBody.GetFirstChild<SectionProperties>();
+                sectionProperties.Remove();
+                documentBody.Append(sectionProperties);
                 wordDocument.Append(documentBody);
             }
 

@@ -60,7 +60,7 @@ namespace MrOfficeWriter.Tests
             Assert.Equal(new[] { "first", "second" }, paragraphs.Select(p => p.InnerText));
             Assert.Empty(paragraphs[0].Descendants<Break>());
             Assert.NotEmpty(paragraphs[1].Descendants<Break>());
-            PageSize size = body.Descendants<PageSize>().Single();
+            PageSize size = Assert.IsType<SectionProperties>(body.LastChild).GetFirstChild<PageSize>();
             Assert.Equal(10772U, size.Width.Value);
             Assert.Equal(15808U, size.Height.Value);
         }
