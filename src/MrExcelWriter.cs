@@ -411,21 +411,16 @@ namespace MrOfficeWriter
             //5よりちいさいから規制されてしまい結果が出力されないなどのことになるから注意すること
             // One entry per column, so only a column not yet in the list adds one.
             if (mostLargCellWidths.Count <= currentColumnNo - 'A')
-                mostLargCellWidths.Add(9);
+                mostLargCellWidths.Add(minimumLength);
 
             //この書く落ちて。Writeしたセルの数を一度挿入すると大きくなっていく
             writingCellCount++;
             //tableで実際に書き込みを始めていくことを表す
             isTableCellWriting = true;
 
-            //もし、結合セル格納領域が入るが、右にオブジェクトにセルのObjectを入ることを表す
-            bool isNotWritingRowCombi = false;
-            
             //もし、入力されているのが、結合いら間のものなら、ここを実行する
             if( writingRowCellCombi != null && writingCellCombi != null && writingCellCombi[ writingCellCount - 1 ] != 0 )
             {
-                isNotWritingRowCombi = true;
-
                 //POINTSの高さはROW! WIDTHがCOL!なので注意！
 
                 //ExcelのWRITE
@@ -496,9 +491,6 @@ namespace MrOfficeWriter
                             currentTableMergeCells.Count = new DocumentFormat.OpenXml.UInt32Value(1U);
                         else
                             currentTableMergeCells.Count = (uint)currentTableMergeCells.Count + 1;
-
-                        //ライトは回避する
-                        isNotWritingRowCombi = false;
                     }
                 }
             }
