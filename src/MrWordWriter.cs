@@ -85,7 +85,6 @@ namespace MrOfficeWriter
                     Gutter = (UInt32Value)0U
                 };
 
-                Columns columns = new Columns() { Space = "560" };
                 // A line pitch of 280 twips is 14 pt per grid line.
                 DocGrid docGrid = new DocGrid() { Type = DocGridValues.Lines, LinePitch = 280 };
 
@@ -164,7 +163,7 @@ namespace MrOfficeWriter
         {
             // A string that is exactly one form feed character writes nothing. It only counts a
             // pending break for the next paragraph. text must not be null.
-            if ((text.Length == 1) && (text[0] == (char)0x0c))
+            if ((text.Length == 1) && (text[0] == '\f'))
             {
                 pageBreakCount++;
                 return true;
