@@ -628,11 +628,11 @@ namespace MrOfficeWriter
         {
             Stylesheet stylesheet1 = new Stylesheet();
 
-            Fonts fonts1 = new Fonts() { Count = (UInt32Value)1U, KnownFonts = true };
+            Fonts fonts1 = new Fonts() { Count = 1U, KnownFonts = true };
 
             Font font1 = new Font();
             FontSize fontSize1 = new FontSize() { Val = 11D };
-            Color color1 = new Color() { Theme = (UInt32Value)1U };
+            Color color1 = new Color() { Theme = 1U };
             FontName fontName1 = new FontName() { Val = "ＭＳ Ｐゴシック" };
             FontFamilyNumbering fontFamilyNumbering1 = new FontFamilyNumbering() { Val = 2 };
             FontCharSet fontCharSet1 = new FontCharSet() { Val = 128 };
@@ -657,7 +657,7 @@ namespace MrOfficeWriter
             fills1.Append(fill1);
 
             // Count must match the ten borders appended below.
-            Borders borders1 = new Borders() { Count = (UInt32Value)10U };
+            Borders borders1 = new Borders() { Count = 10U };
 
             Border border1 = new Border();
             LeftBorder leftBorder1 = new LeftBorder();

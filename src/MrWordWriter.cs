@@ -72,17 +72,17 @@ namespace MrOfficeWriter
 
                 // Sizes are in twips (1440 per inch). 10772 x 15808 is about 19.0 x 27.9 cm, and
                 // each 567 margin is about 1 cm, leaving 9638 twips of text width for tables.
-                PageSize pageSize = new PageSize() { Width = (UInt32Value)10772U, Height = (UInt32Value)15808U };
+                PageSize pageSize = new PageSize() { Width = 10772U, Height = 15808U };
 
                 PageMargin pageMargin = new PageMargin()
                 {
                     Top = 567,
-                    Right = (UInt32Value)567U,
+                    Right = 567U,
                     Bottom = 567,
-                    Left = (UInt32Value)567U,
-                    Header = (UInt32Value)0U,
-                    Footer = (UInt32Value)0U,
-                    Gutter = (UInt32Value)0U
+                    Left = 567U,
+                    Header = 0U,
+                    Footer = 0U,
+                    Gutter = 0U
                 };
 
                 // A line pitch of 280 twips is 14 pt per grid line.
@@ -590,7 +590,7 @@ namespace MrOfficeWriter
 
             DocumentFormat.OpenXml.Wordprocessing.RunPropertiesBaseStyle runPropertiesBaseStyle1 = new DocumentFormat.OpenXml.Wordprocessing.RunPropertiesBaseStyle();
             DocumentFormat.OpenXml.Wordprocessing.RunFonts runFonts1 = new DocumentFormat.OpenXml.Wordprocessing.RunFonts() { AsciiTheme = DocumentFormat.OpenXml.Wordprocessing.ThemeFontValues.MinorHighAnsi, HighAnsiTheme = DocumentFormat.OpenXml.Wordprocessing.ThemeFontValues.MinorHighAnsi, EastAsiaTheme = DocumentFormat.OpenXml.Wordprocessing.ThemeFontValues.MinorEastAsia, ComplexScriptTheme = DocumentFormat.OpenXml.Wordprocessing.ThemeFontValues.MinorBidi };
-            DocumentFormat.OpenXml.Wordprocessing.Kern kern1 = new DocumentFormat.OpenXml.Wordprocessing.Kern() { Val = (UInt32Value)2U };
+            DocumentFormat.OpenXml.Wordprocessing.Kern kern1 = new DocumentFormat.OpenXml.Wordprocessing.Kern() { Val = 2U };
             // Sizes are in half-points: 21 is 10.5 pt, and 22 is 11 pt for complex scripts. Kern 2
             // applies kerning from 1 pt up.
             DocumentFormat.OpenXml.Wordprocessing.FontSize fontSize1 = new DocumentFormat.OpenXml.Wordprocessing.FontSize() { Val = "21" };
@@ -619,9 +619,9 @@ namespace MrOfficeWriter
             DocumentFormat.OpenXml.Wordprocessing.TableCellMarginDefault tableCellMarginDefault1 = new DocumentFormat.OpenXml.Wordprocessing.TableCellMarginDefault();
             DocumentFormat.OpenXml.Wordprocessing.TopMargin topMargin1 = new DocumentFormat.OpenXml.Wordprocessing.TopMargin() { Width = "0", Type = DocumentFormat.OpenXml.Wordprocessing.TableWidthUnitValues.Dxa };
             // Left and right cell margins are 108 twips (0.075 inch), while top and bottom are 0.
-            DocumentFormat.OpenXml.Wordprocessing.TableCellLeftMargin tableCellLeftMargin1 = new DocumentFormat.OpenXml.Wordprocessing.TableCellLeftMargin() { Width = (Int16Value)108, Type = DocumentFormat.OpenXml.Wordprocessing.TableWidthValues.Dxa };
+            DocumentFormat.OpenXml.Wordprocessing.TableCellLeftMargin tableCellLeftMargin1 = new DocumentFormat.OpenXml.Wordprocessing.TableCellLeftMargin() { Width = 108, Type = DocumentFormat.OpenXml.Wordprocessing.TableWidthValues.Dxa };
             DocumentFormat.OpenXml.Wordprocessing.BottomMargin bottomMargin1 = new DocumentFormat.OpenXml.Wordprocessing.BottomMargin() { Width = "0", Type = DocumentFormat.OpenXml.Wordprocessing.TableWidthUnitValues.Dxa };
-            DocumentFormat.OpenXml.Wordprocessing.TableCellRightMargin tableCellRightMargin1 = new DocumentFormat.OpenXml.Wordprocessing.TableCellRightMargin() { Width = (Int16Value)108, Type = DocumentFormat.OpenXml.Wordprocessing.TableWidthValues.Dxa };
+            DocumentFormat.OpenXml.Wordprocessing.TableCellRightMargin tableCellRightMargin1 = new DocumentFormat.OpenXml.Wordprocessing.TableCellRightMargin() { Width = 108, Type = DocumentFormat.OpenXml.Wordprocessing.TableWidthValues.Dxa };
 
             tableCellMarginDefault1.Append(topMargin1);
             tableCellMarginDefault1.Append(tableCellLeftMargin1);
@@ -648,12 +648,12 @@ namespace MrOfficeWriter
 
             DocumentFormat.OpenXml.Wordprocessing.TableBorders tableBorders1 = new DocumentFormat.OpenXml.Wordprocessing.TableBorders();
             // Border Size is in eighths of a point, so 4 is a 0.5 pt single line.
-            DocumentFormat.OpenXml.Wordprocessing.TopBorder topBorder1 = new DocumentFormat.OpenXml.Wordprocessing.TopBorder() { Val = DocumentFormat.OpenXml.Wordprocessing.BorderValues.Single, Color = "auto", Size = (UInt32Value)4U, Space = (UInt32Value)0U };
-            DocumentFormat.OpenXml.Wordprocessing.LeftBorder leftBorder1 = new DocumentFormat.OpenXml.Wordprocessing.LeftBorder() { Val = DocumentFormat.OpenXml.Wordprocessing.BorderValues.Single, Color = "auto", Size = (UInt32Value)4U, Space = (UInt32Value)0U };
-            DocumentFormat.OpenXml.Wordprocessing.BottomBorder bottomBorder1 = new DocumentFormat.OpenXml.Wordprocessing.BottomBorder() { Val = DocumentFormat.OpenXml.Wordprocessing.BorderValues.Single, Color = "auto", Size = (UInt32Value)4U, Space = (UInt32Value)0U };
-            DocumentFormat.OpenXml.Wordprocessing.RightBorder rightBorder1 = new DocumentFormat.OpenXml.Wordprocessing.RightBorder() { Val = DocumentFormat.OpenXml.Wordprocessing.BorderValues.Single, Color = "auto", Size = (UInt32Value)4U, Space = (UInt32Value)0U };
-            DocumentFormat.OpenXml.Wordprocessing.InsideHorizontalBorder insideHorizontalBorder1 = new DocumentFormat.OpenXml.Wordprocessing.InsideHorizontalBorder() { Val = DocumentFormat.OpenXml.Wordprocessing.BorderValues.Single, Color = "auto", Size = (UInt32Value)4U, Space = (UInt32Value)0U };
-            DocumentFormat.OpenXml.Wordprocessing.InsideVerticalBorder insideVerticalBorder1 = new DocumentFormat.OpenXml.Wordprocessing.InsideVerticalBorder() { Val = DocumentFormat.OpenXml.Wordprocessing.BorderValues.Single, Color = "auto", Size = (UInt32Value)4U, Space = (UInt32Value)0U };
+            DocumentFormat.OpenXml.Wordprocessing.TopBorder topBorder1 = new DocumentFormat.OpenXml.Wordprocessing.TopBorder() { Val = DocumentFormat.OpenXml.Wordprocessing.BorderValues.Single, Color = "auto", Size = 4U, Space = 0U };
+            DocumentFormat.OpenXml.Wordprocessing.LeftBorder leftBorder1 = new DocumentFormat.OpenXml.Wordprocessing.LeftBorder() { Val = DocumentFormat.OpenXml.Wordprocessing.BorderValues.Single, Color = "auto", Size = 4U, Space = 0U };
+            DocumentFormat.OpenXml.Wordprocessing.BottomBorder bottomBorder1 = new DocumentFormat.OpenXml.Wordprocessing.BottomBorder() { Val = DocumentFormat.OpenXml.Wordprocessing.BorderValues.Single, Color = "auto", Size = 4U, Space = 0U };
+            DocumentFormat.OpenXml.Wordprocessing.RightBorder rightBorder1 = new DocumentFormat.OpenXml.Wordprocessing.RightBorder() { Val = DocumentFormat.OpenXml.Wordprocessing.BorderValues.Single, Color = "auto", Size = 4U, Space = 0U };
+            DocumentFormat.OpenXml.Wordprocessing.InsideHorizontalBorder insideHorizontalBorder1 = new DocumentFormat.OpenXml.Wordprocessing.InsideHorizontalBorder() { Val = DocumentFormat.OpenXml.Wordprocessing.BorderValues.Single, Color = "auto", Size = 4U, Space = 0U };
+            DocumentFormat.OpenXml.Wordprocessing.InsideVerticalBorder insideVerticalBorder1 = new DocumentFormat.OpenXml.Wordprocessing.InsideVerticalBorder() { Val = DocumentFormat.OpenXml.Wordprocessing.BorderValues.Single, Color = "auto", Size = 4U, Space = 0U };
 
             tableBorders1.Append(topBorder1);
             tableBorders1.Append(leftBorder1);
@@ -664,9 +664,9 @@ namespace MrOfficeWriter
 
             DocumentFormat.OpenXml.Wordprocessing.TableCellMarginDefault tableCellMarginDefault2 = new DocumentFormat.OpenXml.Wordprocessing.TableCellMarginDefault();
             DocumentFormat.OpenXml.Wordprocessing.TopMargin topMargin2 = new DocumentFormat.OpenXml.Wordprocessing.TopMargin() { Width = "0", Type = DocumentFormat.OpenXml.Wordprocessing.TableWidthUnitValues.Dxa };
-            DocumentFormat.OpenXml.Wordprocessing.TableCellLeftMargin tableCellLeftMargin2 = new DocumentFormat.OpenXml.Wordprocessing.TableCellLeftMargin() { Width = (Int16Value)108, Type = DocumentFormat.OpenXml.Wordprocessing.TableWidthValues.Dxa };
+            DocumentFormat.OpenXml.Wordprocessing.TableCellLeftMargin tableCellLeftMargin2 = new DocumentFormat.OpenXml.Wordprocessing.TableCellLeftMargin() { Width = 108, Type = DocumentFormat.OpenXml.Wordprocessing.TableWidthValues.Dxa };
             DocumentFormat.OpenXml.Wordprocessing.BottomMargin bottomMargin2 = new DocumentFormat.OpenXml.Wordprocessing.BottomMargin() { Width = "0", Type = DocumentFormat.OpenXml.Wordprocessing.TableWidthUnitValues.Dxa };
-            DocumentFormat.OpenXml.Wordprocessing.TableCellRightMargin tableCellRightMargin2 = new DocumentFormat.OpenXml.Wordprocessing.TableCellRightMargin() { Width = (Int16Value)108, Type = DocumentFormat.OpenXml.Wordprocessing.TableWidthValues.Dxa };
+            DocumentFormat.OpenXml.Wordprocessing.TableCellRightMargin tableCellRightMargin2 = new DocumentFormat.OpenXml.Wordprocessing.TableCellRightMargin() { Width = 108, Type = DocumentFormat.OpenXml.Wordprocessing.TableWidthValues.Dxa };
 
             tableCellMarginDefault2.Append(topMargin2);
             tableCellMarginDefault2.Append(tableCellLeftMargin2);
