@@ -293,20 +293,20 @@ namespace MrOfficeWriter
                     length = minimumLength;
 
                 //2 - 入れなければならない文字数よりcellの横幅が小さい場合は上書きをする
-                int mostLargCellWidth = currentColumnNo - 'A';
+                int columnIndex = currentColumnNo - 'A';
                 // The list index is the column's offset from A, so column A is 0.
-                if (mostLargCellWidth < mostLargCellWidths.Count)
+                if (columnIndex < mostLargCellWidths.Count)
                 {
-                    if ( (int)mostLargCellWidths[mostLargCellWidth] < length)
+                    if ( (int)mostLargCellWidths[columnIndex] < length)
                     {
-                        mostLargCellWidths[mostLargCellWidth] = length;
+                        mostLargCellWidths[columnIndex] = length;
                     }
                 }
                 else
                 {
                     // Columns skipped so far are padded with minimumLength. Example: with two
                     // entries and column D, index 2 gets 9 and index 3 gets the measured length.
-                    for (int i = mostLargCellWidths.Count; i != mostLargCellWidth; ++i)
+                    for (int i = mostLargCellWidths.Count; i != columnIndex; ++i)
                         mostLargCellWidths.Add(minimumLength);
                     mostLargCellWidths.Add( length );
                 }
@@ -475,7 +475,7 @@ namespace MrOfficeWriter
                         // cell's sheet row plus the table-row difference. Example with 3 columns:
                         // a merge starting at position 2 on sheet row 4 whose last match is
                         // position 6 (table row 2, column 3) gives "C5", so the range is "B4:C5".
-                        string combiAlginString = (char)('A' + (nextWritingCellCountColumn - 1)) + (currentRowNo + (nextWritingCellCountRow - writingCellCountRow)).ToString();
+                        string combiEndReference = (char)('A' + (nextWritingCellCountColumn - 1)) + (currentRowNo + (nextWritingCellCountRow - writingCellCountRow)).ToString();
 
                         //DrawingsMLの段落列を作る
                         //一回一回Writeでappendするたびにタグが新しくできて
@@ -483,7 +483,7 @@ namespace MrOfficeWriter
                         currentTableMergeCells.Append(
                             new MergeCell()
                             {
-                                Reference = currentColumnNo.ToString() + currentRowNo.ToString() + ":" + combiAlginString
+                                Reference = currentColumnNo.ToString() + currentRowNo.ToString() + ":" + combiEndReference
                             }
                         );
                         //MergeCelのカウント入れる
