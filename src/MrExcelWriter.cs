@@ -170,7 +170,7 @@ namespace MrOfficeWriter
                     {
                         Min = (UInt32)index,    //写し始めるセルの位置を示す
                         Max = (UInt32)index,    //最後のセルの位置を示す
-                        Width = (double)(int)mostLargCellWidths[index-1],    //このセルに格納される文字の数
+                        Width = (int)mostLargCellWidths[index-1],    //このセルに格納される文字の数
                         CustomWidth = true
                     };
                     writeColumns.Append(c);
